@@ -59,7 +59,7 @@ public class EnemyUnityManager : MonoBehaviour
 
             //Set Position
             float x = 0f;
-            if(randomEnemy.putPosition == EnemyUnitScript.PutPosition.Random)
+            if(randomEnemy.putPosition == EnemyUnitScript.PutPosition.RandomPut)
             {
             // Random.Range with ints excludes the upper bound, so this gives 0, 1 or 2 for left,
             // centre and right lanes.

@@ -29,7 +29,7 @@ public class TouchManager : MonoBehaviour {
 	void OnPress( bool isPress ){
 		
 		//ゲームプレイパート時のタッチ処理
-		if( scrollMng.touchFunction == ScrollManager.TouchFunction.GamePart_TouchFunc ){
+		if( scrollMng.touchFunction == ScrollManager.TouchFunction.HeroMove_TouchFunc ){
 			GamePartPress( isPress );
 		}
 		//リザルト演出時のタッチ処理
@@ -77,7 +77,7 @@ public class TouchManager : MonoBehaviour {
 		
 		//「チュートリアルレベル0」時 か (ボス戦闘が始まっていない)時
 		if( scrollMng.currentBossScript == null &&
-		   scrollMng.touchFunction == ScrollManager.TouchFunction.GamePart_TouchFunc ){
+		   scrollMng.touchFunction == ScrollManager.TouchFunction.HeroMove_TouchFunc ){
 			
 			// Pressing moves the hero toward the touch point and releasing stops horizontal
 			// movement.
@@ -111,7 +111,7 @@ public class TouchManager : MonoBehaviour {
 		// Dragging keeps steering the hero only outside boss fights, using the same conversion as
 		// a press.
 		if( scrollMng.currentBossScript == null &&
-		   scrollMng.touchFunction == ScrollManager.TouchFunction.GamePart_TouchFunc ){
+		   scrollMng.touchFunction == ScrollManager.TouchFunction.HeroMove_TouchFunc ){
 			
 			Vector3 screenTouchVct = gameCamera.ScreenToWorldPoint( Input.mousePosition );
 			screenTouchVct.z = -10;
