@@ -237,10 +237,8 @@ public class BossManager : MonoBehaviour
   {
     isStartRotate = true;
     currentBossScript.ChangeBossState(BossScript.BossState.Battling);
-    if (superMng.normalGame_OR_Tutorial == SuperManager.GameSituation.Tutorial_0)
-    {
-      scrollMng.touchFunction = ScrollManager.TouchFunction.HeroMove_TouchFunc;
-    }
+    // Taps attack once the boss circles, in a normal game as in the tutorial.
+    scrollMng.touchFunction = ScrollManager.TouchFunction.HeroMove_TouchFunc;
 
     // Only z is kept from the current position; x and y are zeroed so the orbit is always centred
     // on the parent origin.

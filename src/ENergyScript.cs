@@ -2,8 +2,8 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Energy item; touching it outside a boss battle plays speed-up effects once, then bursts and
-/// fades.
+/// Energy item; touching it outside a boss battle speeds the hero up once with its effects, then
+/// bursts and fades.
 /// </summary>
 [RequireComponent(typeof(TweenAlphaSprite))]
 public class ENergyScript : MonoBehaviour {
@@ -33,6 +33,7 @@ public class ENergyScript : MonoBehaviour {
 				soundMng.PlaySE(soundMng.getSpeedItem,0.2f);
 				scrollMng.hero.SpeedUpPTCPlay();
 		    	scrollMng.hero.ChangeHeroSprite(HeroScript.HeroSpriteState.GetItem,0.5f);
+				scrollMng.HeroSpeedUp(1.0f);
 				// Set before the break so overlapping triggers cannot collect the item twice.
 				doneGet = true;
 				BreakEnergy();

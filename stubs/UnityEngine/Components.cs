@@ -76,11 +76,11 @@ namespace UnityEngine
 	/// </summary>
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-		readonly List<(string param, float time, string function, object arg)> events = new List<(string, float, string, object)>();
-		readonly List<(string param, float delay, float duration, Vector3 offset)> moves = new List<(string, float, float, Vector3)>();
-		readonly List<(float at, string function, object arg)> pending = new List<(float, string, object)>();
-		readonly List<(float start, float duration, Vector3 offset, Vector3 done)> running = new List<(float, float, Vector3, Vector3)>();
+		Dictionary<string, object> parameters = new Dictionary<string, object>();
+		List<(string param, float time, string function, object arg)> events = new List<(string, float, string, object)>();
+		List<(string param, float delay, float duration, Vector3 offset)> moves = new List<(string, float, float, Vector3)>();
+		List<(float at, string function, object arg)> pending = new List<(float, string, object)>();
+		List<(float start, float duration, Vector3 offset, Vector3 done)> running = new List<(float, float, Vector3, Vector3)>();
 		float clock;
 		bool ran;
 		public string lastTrigger;  // host

@@ -320,6 +320,11 @@ namespace UnityEngine
 				for (int i = 0; i < a.Length; i++) na.SetValue(CopyValue(a.GetValue(i), map, depth + 1), i);
 				return na;
 			}
+			if (v is IDictionary dict) {
+				var nd = (IDictionary)Activator.CreateInstance(t);
+				foreach (DictionaryEntry e in dict) nd[e.Key] = CopyValue(e.Value, map, depth + 1);
+				return nd;
+			}
 			if (v is IList list && t.IsGenericType) {
 				var nl = (IList)Activator.CreateInstance(t);
 				foreach (object e in list) nl.Add(CopyValue(e, map, depth + 1));
