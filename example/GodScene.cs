@@ -40,7 +40,7 @@ public static partial class Scenes
 		uiMng.adBtn_R = Build.Button("AdBtn_R", ui, uiMng, "ShowWallAd", 250, -450);
 		uiMng.ReviewBtn = Build.Button("ReviewBtn", ui, uiMng, "GotoReviewUrl", -250, -450);
 		uiMng.ShareBtn = Build.Button("ShareBtn", ui, uiMng, "Share", 250, -450);
-		uiMng.openingCresit = Build.Label("OpeningCredit", ui, "落下勇者", 0, 450);
+		uiMng.openingCresit = Build.Label("OpeningCredit", ui, "OPENING", 0, 450);
 
 		// The angel chance panel (off until the chance line opens it) over its black back.
 		uiMng.blackBack_chance = Build.Sprite("ChanceBlackBack", ui);

@@ -101,13 +101,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 			// 今の曲をフェードアウト
 			float outSeconds = fadeSeconds * 0.5f;
 			inSeconds = fadeSeconds - outSeconds;
-			float startVolume = bgmSource.volume;
-			float time = 0f;
-			while (time < outSeconds) {
-				bgmSource.volume = Mathf.Lerp (startVolume, 0f, time / outSeconds);
-				time += Time.deltaTime;
-				yield return null;
-			}
+			yield return StartCoroutine (FadeVolume (bgmSource.volume, 0f, outSeconds));
 		}
 		bgmSource.Stop ();
 		bgmSource.clip = clip;
@@ -118,13 +112,19 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 		// 新しい曲をフェードイン
 		bgmSource.volume = 0f;
 		bgmSource.Play ();
-		float t = 0f;
-		while (t < inSeconds) {
-			bgmSource.volume = Mathf.Lerp (0f, volume, t / inSeconds);
-			t += Time.deltaTime;
+		yield return StartCoroutine (FadeVolume (0f, volume, inSeconds));
+	}
+
+	// BGM の音量を seconds 秒で from から to へ
+	IEnumerator FadeVolume (float from, float to, float seconds)
+	{
+		float time = 0f;
+		while (time < seconds) {
+			bgmSource.volume = Mathf.Lerp (from, to, time / seconds);
+			time += Time.deltaTime;
 			yield return null;
 		}
-		bgmSource.volume = volume;
+		bgmSource.volume = to;
 	}
 
 	/// <summary>
@@ -142,13 +142,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
 	IEnumerator FadeOutCoroutine (float seconds)
 	{
-		float startVolume = bgmSource.volume;
-		float time = 0f;
-		while (time < seconds) {
-			bgmSource.volume = Mathf.Lerp (startVolume, 0f, time / seconds);
-			time += Time.deltaTime;
-			yield return null;
-		}
+		yield return StartCoroutine (FadeVolume (bgmSource.volume, 0f, seconds));
 		StopBGMSource ();
 	}
 
