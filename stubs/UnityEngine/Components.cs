@@ -203,7 +203,6 @@ namespace UnityEngine
 		public static Vector2 gravity = new Vector2(0, -9.81f);
 		internal static HashSet<(Collider2D, Collider2D)> overlaps = new HashSet<(Collider2D, Collider2D)>();
 
-		static List<Collider2D> Colliders() => Host.Live().OfType<Collider2D>().ToList();
 
 		static bool Overlap(Bounds a, Bounds b) =>
 			a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y;
@@ -211,10 +210,11 @@ namespace UnityEngine
 		/// <summary>One physics step: bodies move by their velocity, then pairs that start to overlap get OnTriggerEnter2D.</summary>
 		internal static void Step()
 		{
-			foreach (Rigidbody2D rb in Host.Live().OfType<Rigidbody2D>()) {
+			List<Component> live = Host.Live();
+			foreach (Rigidbody2D rb in live.OfType<Rigidbody2D>()) {
 				rb.transform.position += (Vector3)(rb.velocity * Time.fixedDeltaTime);
 			}
-			List<Collider2D> cols = Colliders();
+			List<Collider2D> cols = live.OfType<Collider2D>().ToList();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			var entered = new List<(Collider2D, Collider2D)>();
 			for (int i = 0; i < cols.Count; i++) {
@@ -240,7 +240,7 @@ namespace UnityEngine
 		{
 			Vector2 d = direction.normalized;
 			var hits = new List<RaycastHit2D>();
-			foreach (Collider2D c in Colliders()) {
+			foreach (Collider2D c in Host.Live().OfType<Collider2D>()) {
 				Bounds b = c.WorldBounds();
 				float tmin = 0f, tmax = distance;
 				if (!Slab(origin.x, d.x, b.min.x, b.max.x, ref tmin, ref tmax)) continue;
