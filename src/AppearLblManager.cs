@@ -56,8 +56,8 @@ public class AppearLblManager : MonoBehaviour
 
   public void AppearBossDamageLabel_Rise(int damage)
   {
-    // Rises 20 units while fading over 1 second.
-    bossdamageLbl_up.GetComponent<AppearLblScript>().AppearRiseFadeOut(damage.ToString(), 20f, 1f);
+    // Rises 20 units while fading over 1 second; a copy is shown, since the fade destroys the label.
+    bossdamageLbl_up.gameObject.Duplicate().GetComponent<AppearLblScript>().AppearRiseFadeOut(damage.ToString(), 20f, 1f);
   }
 
   public void AppearLevelUpLbl(int lv)

@@ -303,6 +303,7 @@ public class BossManager : MonoBehaviour
       if (isStopWithDegree && degree > _degree - 5f && degree < _degree + 5f)
       {
           isStartRotate = false;
+          isStopWithDegree = false;
           return;
       }
 

@@ -53,9 +53,9 @@ public class BossScript : MonoBehaviour {
 		myHpFillSprite.GetComponent<HpFillSpriteScript>().
 			SetValue(maxHP,currentHP);
 		
-		// A boss already saved as dead removes itself; its HP bar has already been created by
-		// then.
+		// A boss already saved as dead removes itself and the HP bar just created.
 		if(bossMng.saveMng_boss.LoadBossDead(myBossNum)){
+			Destroy(myHpFillSprite.gameObject);
 			Destroy(gameObject);
 			Debug.Log(myBossNum +"BossDestroyed!");
 			}

@@ -42,6 +42,7 @@ public class ENergyScript : MonoBehaviour {
 		}
 	void BreakEnergy(){
 		float duration = 0.2f;
+		isFade = true;
 		gameObject.transform.DOScale(new Vector3(2,2,1),duration);
 		TweenAlphaSprite var = gameObject.GetComponent<TweenAlphaSprite>();
 		var._FromAlpha = 1.0f;

@@ -10,14 +10,14 @@ public class GamePanelScript : MonoBehaviour {
 	public void HidePanel()
 	{
 		gameObject.SetActive (false);
-		UILabel[] childLabels = GetComponentsInChildren<UILabel> ();
+		UILabel[] childLabels = GetComponentsInChildren<UILabel> (true);
 		foreach (var label in childLabels) {
 			// Alpha is reset to 1 at once so that a panel faded out earlier is visible again when
 			// it is next activated.
 			TweenAlpha.Begin(label.gameObject,0,1);
 		}
 
-		UISprite[] childSprites = GetComponentsInChildren<UISprite> ();
+		UISprite[] childSprites = GetComponentsInChildren<UISprite> (true);
 		foreach (var sprite in childSprites) {
 			TweenAlpha.Begin(sprite.gameObject,0,1);
 		}

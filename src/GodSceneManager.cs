@@ -127,8 +127,7 @@ public class GodSceneManager : SingletonMonoBehaviour<GodSceneManager> {
 
     void Start () {
         superMng = SingletonMonoBehaviour<SuperManager>.Instance;
-        // This list is read before the debug override below, so in debug mode the lines come from
-        // the situation stored before the override.
+        // In debug mode the list is read again after the override below.
         currentTalkObjList = talkMng.GetTalkObjList(superMng.currentTalkSituation);
         soundMng = SoundManager.Instance;
         saveMng_hero = SingletonMonoBehaviour<SaveManager_Hero>.Instance;
@@ -142,6 +141,7 @@ public class GodSceneManager : SingletonMonoBehaviour<GodSceneManager> {
         // 常時デバッグならTalkSituationを上書き
         if(isGodSceneDebug == true) {
             superMng.currentTalkSituation = debugTalkSituation;
+            currentTalkObjList = talkMng.GetTalkObjList(superMng.currentTalkSituation);
         }
 
         // GamesceneからGodseneへ再起動して飛んできた時
@@ -180,10 +180,9 @@ public class GodSceneManager : SingletonMonoBehaviour<GodSceneManager> {
         StartCoroutine(StartFirstTextRead(0.5f));   // 0.5秒遅らせて起動時に最初のセリフ情報を読み上げる
 
         PlayHeroAnimationWithParam();
-        // Per-frame step, assuming 60 frames per second: with fillSeconds = 600 it adds 1/36000
-        // each frame, about 600 seconds to fill. A slower frame rate fills more slowly because the
-        // step is not scaled by deltaTime. fillSeconds must be non-zero.
-        addValueToFillSprite_withTime = (1f / 60f) / fillSeconds;
+        // Step per second, scaled by deltaTime each frame: with fillSeconds = 600 the meter fills in
+        // 600 seconds at any frame rate. fillSeconds must be non-zero.
+        addValueToFillSprite_withTime = 1f / fillSeconds;
     }
 
     // **** UIControllerと干渉している処理 ******************************************************
@@ -332,7 +331,7 @@ public class GodSceneManager : SingletonMonoBehaviour<GodSceneManager> {
     void FillSpriteUpdate() {
         if(isStartHeroGrowth == true && isHeroFinishGrowth == false) {  // 育成真っ最中なら
             // 積んである育成ゲージを進める
-            uiMng_god.fillSprite.fillAmount += addValueToFillSprite_withTime;
+            uiMng_god.fillSprite.fillAmount += addValueToFillSprite_withTime * Time.deltaTime;
 
             // 育成進捗度を確認して終了なら終了処理
             CheckFinishHeroGrowth();
@@ -466,7 +465,8 @@ public class GodSceneManager : SingletonMonoBehaviour<GodSceneManager> {
             GameObject ptcObj = GameObjectExtention.GameObjectExtention.Duplicate(finishPtcPrefab.gameObject);
             ptcObj.transform.parent = heroParent.transform;
             ptcObj.transform.localPosition = new Vector3(0f, 0f, ptcZOder);
-            ptcObj.GetComponent<ParticleSystem>().Play();
+            finishPtc = ptcObj.GetComponent<ParticleSystem>();
+            finishPtc.Play();
 
             isStartFinishPtc = true;
         } 
@@ -564,7 +564,7 @@ public class GodSceneManager : SingletonMonoBehaviour<GodSceneManager> {
         // With the fill at zero, this call sets the animator back to stage 0.
         PlayHeroAnimationWithParam();
 
-        if(finishPtc.isPlaying == true) {
+        if(finishPtc != null && finishPtc.isPlaying == true) {
             finishPtc.Clear();
             isStartFinishPtc = false;
         }

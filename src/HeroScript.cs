@@ -189,7 +189,7 @@ public class HeroScript : MonoBehaviour {
 				// boss.
 				Vector3 offsetMyPosition = new Vector3 (transform.position.x, transform.position.y + 15f, transform.position.z);
 				RaycastHit2D[] hits = Physics2D.RaycastAll (offsetMyPosition,
-					currentBossCollision.transform.position, 500);//Infinityだとエラー出る
+					currentBossCollision.transform.position - offsetMyPosition, 500);//Infinityだとエラー出る
 				debugStart = offsetMyPosition;
 				debugEnd = currentBossCollision.transform.position;
 				Debug.DrawLine (debugStart, debugEnd, Color.green, 3f);
@@ -325,9 +325,9 @@ public class HeroScript : MonoBehaviour {
 		currentExp += Exp;
 		currentGameGotExp += Exp;//ゲーム中に獲得した経験値を保持しておく
 		int levelUpTimes = 0;
-		// levelUpExpList[i] is the total experience needed for level i; it must have entries past
-		// currentLevel + 1, or the index fails at the highest level.
-		if (currentExp >= levelMng.levelUpExpList[currentLevel + 1]) {
+		// levelUpExpList[i] is the total experience needed for level i; at the highest level the
+		// index stays on its last entry.
+		if (currentExp >= levelMng.levelUpExpList[Mathf.Min(currentLevel + 1, levelMng.levelUpExpList.Count - 1)]) {
 			beforeLv = currentLevel;
 			// Adds one level for each threshold that has been reached, so one gain can raise
 			// several levels.
@@ -343,8 +343,8 @@ public class HeroScript : MonoBehaviour {
 				Invoke ("PlayLevelUpEffect",0.32f*i);
 			}
 		}
-		int expFuture = levelMng.levelUpExpList [currentLevel + 1];
-		int nextLvExp = expFuture - currentExp;
+		int expFuture = levelMng.levelUpExpList [Mathf.Min(currentLevel + 1, levelMng.levelUpExpList.Count - 1)];
+		int nextLvExp = Mathf.Max(expFuture - currentExp, 0);
 		scrollMng.uiMng.UpdateHeroExpLbl (nextLvExp);
 
 	}

@@ -34,6 +34,7 @@ public class HpFillSpriteScript : MonoBehaviour {
 	{
 		_maxValue = maxValue;
 		_currentValue = currentValue;
+		endValue = currentValue;
 		// Until SetValue has been called, the red sprite is null and no bar method can run.
 		fillSprite_red = GetComponent<UISprite> ();
 		fillSprite_red.fillAmount = _currentValue / _maxValue;
@@ -46,8 +47,9 @@ public class HpFillSpriteScript : MonoBehaviour {
 	public void PlayBossDamagedDirection(float decreaseValue)
 	{
 		_decreaseValue = decreaseValue;
-		// The end value is kept at 0 or above, but the damage label still shows the full amount.
-		endValue = _currentValue - _decreaseValue;
+		// The end value is kept at 0 or above, but the damage label still shows the full amount. It
+		// goes on from the last hit's end value, so a hit during an earlier tween keeps both.
+		endValue = endValue - _decreaseValue;
 		if (endValue <= 0) {
 			endValue = 0;
 		}
@@ -71,8 +73,8 @@ public class HpFillSpriteScript : MonoBehaviour {
 	{
 		DOVirtual.Float(_currentValue, endValue, 0.9f, UpdateHandler_back).SetEase(Ease.Linear);
 
-		// _currentValue changes only when the red tween finishes, so a hit that comes before then
-		// starts from the old value.
+		// _currentValue changes only when the red tween finishes, so the bars of a hit that comes
+		// before then start from the old value.
 		_currentValue = endValue;
 	}
 	void UpdateHandler_back(float value)
@@ -105,7 +107,7 @@ public class HpFillSpriteScript : MonoBehaviour {
 	public void PlayLastBossDamagedDirection(float decreaseValue)
 	{
 		_decreaseValue = decreaseValue;
-		endValue = _currentValue - _decreaseValue;
+		endValue = endValue - _decreaseValue;
 		if (endValue <= 0) {
 			endValue = 0;
 		}

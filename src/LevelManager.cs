@@ -109,10 +109,9 @@ public class LevelManager : MonoBehaviour {
 
     float PropetyWithCurrentLv (int maxLv, int maxPropety, int minPropety, int _currentLv){
         // Growth is geometric from minPropety towards maxPropety over maxLv levels: value =
-        // min·(max/min)^(lv/maxLv). For power, (int)(125000000 / 100) = 1,250,000, so level 100
-        // gives about 100·√1,250,000 ≈ 111,800. The ratio uses integer division, so for speed
-        // 200/42 becomes 4.
-        float logValue = Mathf.Log(maxPropety / minPropety, 10)/maxLv;
+        // min·(max/min)^(lv/maxLv). For power, 125000000 / 100 = 1,250,000, so level 100
+        // gives about 100·√1,250,000 ≈ 111,800; for speed the ratio is 200/42 ≈ 4.76.
+        float logValue = Mathf.Log((float)maxPropety / minPropety, 10)/maxLv;
         // Level 1 returns exactly the minimum, while level 2 already applies two steps of growth.
         if (_currentLv == 1) {
             return minPropety;

@@ -461,6 +461,7 @@ public class ScrollManager : SingletonMonoBehaviour<ScrollManager>
 		// The return time is the horizontal distance over 25, so 50 units away takes 2 s. Attacks
 		// stay blocked until the move completes.
 		float comeBackTime = (reverse.x - currentPos.x) / 25;
+		isCompleteHeroReverse = false;
 	
 		if (comeBackTime < 0) {
 			comeBackTime = -comeBackTime;

@@ -85,8 +85,9 @@ public class SpeedMater : MonoBehaviour {
 		if (isVibe) {
 			vibe.style = UITweener.Style.Once;
 
-			// Resets this meter's own position, not the shaken game panel's.
-			transform.localPosition = materDefaultPos;
+			// Stops the shake and puts the shaken game panel back where it started.
+			vibe.enabled = false;
+			vibe.transform.localPosition = vibe.from;
 			
 			isVibe = false;
 		}

@@ -54,11 +54,11 @@ public class UIManager : MonoBehaviour {
 		lvUpLbl.text =  "Lv" + heroLevel;
 
 
-		// The list is indexed by level, so it needs an entry at heroLevel + 1. For example, a
-		// next-level value of 120 with 45 saved exp shows 75.
-		int nextLevelExp = scrollMng.levelMng.levelUpExpList [heroLevel + 1];
+		// The list is indexed by level; at the highest level it stays on its last entry. For
+		// example, a next-level value of 120 with 45 saved exp shows 75.
+		int nextLevelExp = scrollMng.levelMng.levelUpExpList [Mathf.Min (heroLevel + 1, scrollMng.levelMng.levelUpExpList.Count - 1)];
 		int heroExp = SingletonMonoBehaviour<SaveManager_Hero>.Instance.LoadHeroExp ();
-		heroExpLbl.text = (nextLevelExp - heroExp) + "";
+		heroExpLbl.text = Mathf.Max (nextLevelExp - heroExp, 0) + "";
 	}
 	/// <summary>
 	/// 必需経験値UIの更新

@@ -34,10 +34,10 @@ public class UIManager_Title : MonoBehaviour {
 		powLbl.text = heroStatus.power.ToString();
 		hrzSpeedLbl.text = heroStatus.hrzSpeed.ToString();
 
-		// Needs levelUpExpList to hold an entry for heroLevel + 1.
-		int nextNum = titleMng.levelMng.levelUpExpList [heroLevel + 1];
+		// At the highest level the index stays on the list's last entry.
+		int nextNum = titleMng.levelMng.levelUpExpList [Mathf.Min (heroLevel + 1, titleMng.levelMng.levelUpExpList.Count - 1)];
 		int heroExp = titleMng.saveMng_Hero.LoadHeroExp ();
-		nexExpLbl.text = (nextNum - heroExp).ToString ();
+		nexExpLbl.text = Mathf.Max (nextNum - heroExp, 0).ToString ();
 
 		heroPramPanel.gameObject.SetActive (false);
 	}

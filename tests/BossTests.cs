@@ -129,6 +129,15 @@ public class BossTests : TestBase
 		ScrollManager s = ToBoss();
 		BossScript boss = s.currentBossScript;
 		Animator anim = s.bossMng.GetComponent<Animator>();
+		// A ghost's hit stops the boss at 270 degrees once; resumed, it circles on.
+		boss.GetDamage_FromGhost(10);
+		Run(2f);
+		s.bossMng.ResumeRotate();
+		Run(2f);
+		Vector3 p = boss.transform.localPosition;
+		Host.Step();
+		Assert.NotEqual(p, boss.transform.localPosition);
+
 		// The last boss: a killing hit revives it, unless the hero's last strike is set.
 		s.isLastBossBattle = true;
 		boss.currentHP = 100;
@@ -158,7 +167,7 @@ public class BossTests : TestBase
 		Assert.Equal(HeroScript.HeroState.HeWasDead, s.hero.heroState);
 		boss.GetDamage(800);
 		Assert.Equal(700, boss.currentHP);
-		Assert.Equal(150 + 150 + 400 + 600 + 300, s.resultMng.totalBossDamage_Thisgame);
+		Assert.Equal(10 + 150 + 150 + 400 + 600 + 300, s.resultMng.totalBossDamage_Thisgame);
 		AssertNoErrors();
 	}
 
@@ -181,6 +190,10 @@ public class BossTests : TestBase
 		Assert.Equal(1, s.bossMng.NextBossNum());
 		save.SaveBossDead(Enumerable.Range(0, 10).ToList());
 		Assert.Equal(0, s.bossMng.NextBossNum()); // all dead: back to 0
+		s.bossDistanceList[0] = -300; // boss 0, saved dead, removes itself and its HP bar
+		RunUntil(() => s.isBossBattle, 8f, "boss distance");
+		Host.Step();
+		Assert.Empty(Object.FindObjectsOfType<HpFillSpriteScript>());
 
 		ResultManager r = s.resultMng;
 		r.SetHeroSpeed(90);

@@ -43,7 +43,10 @@ public class GameTests : TestBase
 		Run(0.5f);
 		Assert.Equal(x, HeroX(s));
 
+		Vector3 panel = s.uiMng.gamePanel.transform.localPosition; // over the meter's limit the panel shakes, below it stands still
+		Find<SpeedMater>().SpeedMaterUpdate(100f);
 		Run(2f);
+		Assert.Equal(panel, s.uiMng.gamePanel.transform.localPosition);
 		Assert.True(s.Back0AddTimes < 0 && s.Back1AddTimes < 0, "backgrounds wrap");
 		Assert.True(float.Parse(s.timeLabel.text) > 6f);
 		Assert.True(s.uiMng.distanceBarScript.arrow.transform.localPosition.y < s.uiMng.distanceBarScript.arrowStartPos.y);
@@ -145,6 +148,14 @@ public class GameTests : TestBase
 		Run(0.4f); // one effect every 0.32 s
 		Assert.Equal("Lv4", s.uiMng.lvUpLbl.text);
 		Assert.Equal(s.levelMng.levelUpExpList[5] - 522, int.Parse(s.uiMng.heroExpLbl.text));
+
+		hero.currentLevel = 199; // the table's last level: no exp left to show
+		hero.AddExpAndLevelUp(1200000);
+		Assert.Equal(200, hero.currentLevel);
+		Assert.Equal("0", s.uiMng.heroExpLbl.text);
+		PlayerPrefs.SetInt(SaveManager_Hero.PrefKey_HeroLevel, 200);
+		PlayerPrefs.SetInt(SaveManager_Hero.PrefKey_HeroExp, 1300000);
+		Assert.Equal("0", StartGame().uiMng.heroExpLbl.text);
 		AssertNoErrors();
 	}
 }

@@ -18,6 +18,7 @@ public class RulesTests : TestBase
 		(int pow, int speed) Of(int level, Ver v) { var s = lv.HeroPropetyObjWithLevel(level, v); return (s.power, s.hrzSpeed); }
 		Assert.Equal((100, 42), Of(1, Ver.NormalVer));
 		Assert.Equal((142, 43), Of(5, Ver.NormalVer));
+		Assert.Equal(91, Of(100, Ver.NormalVer).speed); // 42·√(200/42)
 		Assert.Equal((426, 200), Of(5, Ver.PowerUpVer));
 		Assert.Equal((100, 42), Of(5, Ver.WeakVer));
 		Assert.Equal(Of(200, Ver.NormalVer), Of(250, Ver.NormalVer));

@@ -20,6 +20,7 @@ public class TitleTests : TestBase
 	[InlineData(1, 1, 0, 0, "初代　勇者", "100", "42", "120", "Hero_N_Stand", "HeroNormalRun")]
 	[InlineData(11, 5, 80, 1, "11代目 勇者", "426", "200", "999", "Hero_P_Stand", "HeroPowerRun")]
 	[InlineData(13, 5, 0, 2, "13代目 勇者", "100", "42", "1079", "Hero_W_Stand", "HeroWeakRun")]
+	[InlineData(3, 200, 1300000, 0, "3代目 勇者", "125000824", "199", "0", "Hero_N_Stand", "HeroNormalRun")]
 	public void T1_StatusScreen(int gen, int lv, int exp, int ver, string genText, string pow, string speed, string next, string sprite, string run)
 	{
 		SavedHero(gen, lv, exp, ver);
