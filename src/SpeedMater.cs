@@ -9,14 +9,12 @@ public class SpeedMater : MonoBehaviour {
 	int beforetimes;
 	int currentTimes;
 	bool isVibe;
-	Vector2 materDefaultPos;
 	TweenPosition vibe;
 
 
 	// Use this for initialization
 	void Start () {
 		scrollMng = SingletonMonoBehaviour<ScrollManager>.Instance;
-		materDefaultPos = transform.localPosition;
 	}
 	
 	// Update is called once per frame
