@@ -5,7 +5,7 @@ using Xunit;
 using TF = ScrollManager.TouchFunction;
 using BS = BossScript.BossState;
 
-/// <summary>GameScene jobs G4, G5, G7 and the boss rules they rest on.</summary>
+/// <summary>GameScene: boss battles, the hero's death, the last boss and the boss rules they rest on.</summary>
 public class BossTests : TestBase
 {
 	// A game whose current boss waits 300 units down, run until it circles.
@@ -27,7 +27,7 @@ public class BossTests : TestBase
 	static bool Heard(string clip) => SoundManager.Instance.SeSource.played.Any(c => c.name == clip);
 
 	[Fact]
-	public void G4_BossBattleAndDefeat()
+	public void BossBattleAndDefeat()
 	{
 		SaveBoss(0, 450);
 		ScrollManager s = GameTests.StartGame();
@@ -66,7 +66,7 @@ public class BossTests : TestBase
 	}
 
 	[Fact]
-	public void G5_HeroDeathAndResults()
+	public void HeroDeathAndResults()
 	{
 		SaveBoss(0, 5000);
 		ScrollManager s = ToBoss();
@@ -94,7 +94,7 @@ public class BossTests : TestBase
 	}
 
 	[Fact]
-	public void G7_LastBossGhostsAndEnding()
+	public void LastBossGhostsAndEnding()
 	{
 		SaveBoss(9, 100);
 		for (int i = 0; i < 9; i++) PlayerPrefs.SetInt(SaveManager_Boss.KeyHeader_BossIsAlive_b + i, 1);

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using BS = BossScript.BossState;
 
-/// <summary>GameScene jobs G1, G2, G3, G6 and the rules they rest on.</summary>
+/// <summary>GameScene: the fall, steering, enemy units, level-ups, the tutorial lectures and the rules they rest on.</summary>
 public class GameTests : TestBase
 {
 	// GameScene as after a dive, in a normal game or the tutorial.
@@ -23,7 +23,7 @@ public class GameTests : TestBase
 	static EnemyUnitScript NewestUnit() => Object.FindObjectsOfType<EnemyUnitScript>().LastOrDefault();
 
 	[Fact]
-	public void G1_FallSteerAndScroll()
+	public void FallSteerAndScroll()
 	{
 		ScrollManager s = StartGame();
 		RunUntil(() => s.heroParentOfParent_CurrentVelocity <= -65f, 2f, "start dash");
@@ -55,7 +55,7 @@ public class GameTests : TestBase
 	}
 
 	[Fact]
-	public void G2_EnemyUnitsPerfectAndMiss()
+	public void EnemyUnitsPerfectAndMiss()
 	{
 		ScrollManager s = StartGame();
 		EnemyUnitScript unit = BreakFirstUnit(s);
@@ -104,7 +104,7 @@ public class GameTests : TestBase
 	}
 
 	[Fact]
-	public void G6_TutorialLectures()
+	public void TutorialLectures()
 	{
 		ScrollManager s = StartGame(true);
 		s.bossDistanceList[0] = -2700;
@@ -132,7 +132,7 @@ public class GameTests : TestBase
 	}
 
 	[Fact]
-	public void G3_LevelUps()
+	public void LevelUps()
 	{
 		PlayerPrefs.SetInt(SaveManager_Hero.PrefKey_HeroExp, 110);
 		ScrollManager s = StartGame();

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Talk = SuperManager.TalkSituation;
 
-/// <summary>God jobs D1-D7 (design.md), played through the example's GodScene.</summary>
+/// <summary>GodScene's talk, growth, side buttons, tutorial ending and ending, played through the example's scene.</summary>
 public class GodTests : TestBase
 {
 	internal static GodSceneManager God => GodSceneManager.Instance;
@@ -35,7 +35,7 @@ public class GodTests : TestBase
 	static bool Grown => SuperManager.Instance.currentScene == SuperManager.SceneNum.GodScene_HeroGrowthFinish;
 
 	[Fact]
-	public void D1_TypedTalk()
+	public void TypedTalk()
 	{
 		LoadGod(Talk.HeroDead, 2);
 		Run(0.7f);
@@ -52,7 +52,7 @@ public class GodTests : TestBase
 	}
 
 	[Fact]
-	public void D2_GrowthOfTheNextHero()
+	public void GrowthOfTheNextHero()
 	{
 		LoadGod(Talk.HeroDead, 2);
 		TalkUntil(() => Growing, "growth starts");
@@ -78,7 +78,7 @@ public class GodTests : TestBase
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void D3_AngelChance(bool movie)
+	public void AngelChance(bool movie)
 	{
 		LoadGod(Talk.HeroDead, 6);
 		TalkUntil(() => Ui.isOpenChancePnl, "the chance panel");
@@ -93,7 +93,7 @@ public class GodTests : TestBase
 	}
 
 	[Fact]
-	public void D4_SideButtons()
+	public void SideButtons()
 	{
 		LoadGod(Talk.HeroDead, 10);
 		Assert.False(Shows(Ui.adBtn_L));
@@ -106,7 +106,7 @@ public class GodTests : TestBase
 	}
 
 	[Fact]
-	public void D5_TutorialEnding()
+	public void TutorialEnding()
 	{
 		PlayerPrefs.SetInt(SaveManager_Hero.Key_DoneFirstGame_b, 1);
 		Load("TitleScene");
@@ -128,7 +128,7 @@ public class GodTests : TestBase
 	}
 
 	[Fact]
-	public void D6_Ending()
+	public void Ending()
 	{
 		LoadGod(Talk.AllEnding, 30);
 		Assert.True(Ui.endingPanel.gameObject.activeSelf);
@@ -148,7 +148,7 @@ public class GodTests : TestBase
 	}
 
 	[Fact]
-	public void D7_GrowthResumes()
+	public void GrowthResumes()
 	{
 		LoadGod(Talk.HeroDead, 2);
 		TalkUntil(() => Growing, "growth");

@@ -4,7 +4,7 @@ using Xunit;
 using Talk = SuperManager.TalkSituation;
 using Ver = HeroScript.HeroVersion;
 
-/// <summary>The rules the title and god jobs rest on: level table, hero version, talk lists, growth stages, side buttons.</summary>
+/// <summary>The rules the title and god scenes rest on: level table, hero version, talk lists, growth stages, side buttons.</summary>
 public class RulesTests : TestBase
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Title jobs T1-T4 (design.md), played through the example's TitleScene.</summary>
+/// <summary>TitleScene's status screen, dive, save reset and first launch, played through the example's scene.</summary>
 public class TitleTests : TestBase
 {
 	/// <summary>A save past the first launch, with the given hero.</summary>
@@ -21,7 +21,7 @@ public class TitleTests : TestBase
 	[InlineData(11, 5, 80, 1, "11代目 勇者", "426", "200", "999", "Hero_P_Stand", "HeroPowerRun")]
 	[InlineData(13, 5, 0, 2, "13代目 勇者", "100", "42", "1079", "Hero_W_Stand", "HeroWeakRun")]
 	[InlineData(3, 200, 1300000, 0, "3代目 勇者", "125000824", "199", "0", "Hero_N_Stand", "HeroNormalRun")]
-	public void T1_StatusScreen(int gen, int lv, int exp, int ver, string genText, string pow, string speed, string next, string sprite, string run)
+	public void StatusScreen(int gen, int lv, int exp, int ver, string genText, string pow, string speed, string next, string sprite, string run)
 	{
 		SavedHero(gen, lv, exp, ver);
 		Ads.AdBanner.isShowing = false;
@@ -38,7 +38,7 @@ public class TitleTests : TestBase
 	}
 
 	[Fact]
-	public void T2_DiveOnceTheHeroStands()
+	public void DiveOnceTheHeroStands()
 	{
 		SavedHero(2);
 		Load("TitleScene");
@@ -60,7 +60,7 @@ public class TitleTests : TestBase
 	}
 
 	[Fact]
-	public void T3_SaveReset()
+	public void SaveReset()
 	{
 		SavedHero(5);
 		Load("TitleScene");
@@ -76,7 +76,7 @@ public class TitleTests : TestBase
 	}
 
 	[Fact]
-	public void T4_FirstLaunchOpening()
+	public void FirstLaunchOpening()
 	{
 		Load("TitleScene");
 		RunUntil(() => Host.CurrentScene == "GodScene", 2, "the opening");
