@@ -63,7 +63,7 @@ public class AppearLblManager : MonoBehaviour
   public void AppearLevelUpLbl(int lv)
   { 
     soundMng.PlaySE(soundMng.levelUp, 1f);
-    UILabel lvupLbl = Instantiate(levelUpAppearLbl, levelUpAppearLbl.transform.localPosition, Quaternion.identity) as UILabel;
+    UILabel lvupLbl = Instantiate(levelUpAppearLbl, levelUpAppearLbl.transform.localPosition, Quaternion.identity);
     // Zero x scale lets the extend animation grow the label from nothing horizontally.
     lvupLbl.transform.localScale = new Vector3(0, 1, 0);
     lvupLbl.gameObject.SetActive(true);

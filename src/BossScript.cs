@@ -49,7 +49,7 @@ public class BossScript : MonoBehaviour {
 
 		// HP resumes from the saved value, not from maxHP.
 		currentHP = bossMng.saveMng_boss.GetCurrentBossHp(myBossNum);
-		myHpFillSprite = Instantiate(scrollMng.uiMng.BossHPFillSprite,new Vector2(0,0),Quaternion.identity) as UISprite;
+		myHpFillSprite = Instantiate(scrollMng.uiMng.BossHPFillSprite,new Vector2(0,0),Quaternion.identity);
 		myHpFillSprite.GetComponent<HpFillSpriteScript>().
 			SetValue(maxHP,currentHP);
 		

@@ -15,7 +15,7 @@ public class CloseBottunScript : MonoBehaviour {
 		EventDelegate ed_onClick2 = new EventDelegate();
 		// Methods are bound by name, so renaming DisappearPopUI or HeroResume breaks the click
 		// silently.
-		ed_onClick2.target = SingletonMonoBehaviour<ScrollManager>.Instance.GetComponent<ScrollManager>();
+		ed_onClick2.target = SingletonMonoBehaviour<ScrollManager>.Instance;
 		ed_onClick2.methodName = "HeroResume";
 		gameObject.GetComponent<UIEventTrigger>().onClick.Add(ed_onClick2);
 		}

@@ -50,7 +50,7 @@ public class ENergyScript : MonoBehaviour {
 		var._Duration = duration;
 		var.Play();
 		pickUpPtc = enemyUnitScript.speedItemPickPtc;
-		ParticleSystem hoge = (Instantiate(pickUpPtc,new Vector3(0,0,0),Quaternion.identity)) as ParticleSystem;
+		ParticleSystem hoge = Instantiate(pickUpPtc,new Vector3(0,0,0),Quaternion.identity);
 		// Parented so the particle follows the item at its centre.
 		hoge.transform.parent = gameObject.transform;
 		hoge.transform.localPosition = new Vector3(0,0,0);

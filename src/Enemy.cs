@@ -31,7 +31,7 @@ public class Enemy : MonoBehaviour {
 		enemyParent = transform.parent.GetComponent<EnemyUnitScript>();
 
 		// The death particle is made once per enemy and paused until the hit.
-		ptc = (Instantiate(enemyParent.zakoDeadPtc.gameObject,new Vector3(0,0,0),Quaternion.Euler(particleRotate))) as GameObject;
+		ptc = Instantiate(enemyParent.zakoDeadPtc.gameObject,new Vector3(0,0,0),Quaternion.Euler(particleRotate));
 		ptc.transform.parent = gameObject.transform;
 		ptc.transform.localPosition = new Vector3 (0, 0, -11);
 		ptc.GetComponent<ParticleSystem>().Pause();

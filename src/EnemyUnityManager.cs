@@ -50,7 +50,7 @@ public class EnemyUnityManager : MonoBehaviour
                 randomEnemy = enemySequenceList[UnityEngine.Random.Range(0, enemySequenceList.Count)].unitPrefabObj;
             }
             
-            GameObject enemy = Instantiate(randomEnemy.gameObject, new Vector3(0f, 0f, 5f), Quaternion.identity) as GameObject;
+            GameObject enemy = Instantiate(randomEnemy.gameObject, new Vector3(0f, 0f, 5f), Quaternion.identity);
 
             
 

@@ -24,10 +24,10 @@ public class Enemy_Title : MonoBehaviour
 		particleRotate = new Vector3 (0f, 0f, 45f);
 		soundMng = SoundManager.Instance;
 
-		ptc = Instantiate (deadParticlePrefab, new Vector3 (0, 0, 0), Quaternion.Euler (particleRotate)) as ParticleSystem;
+		ptc = Instantiate (deadParticlePrefab, new Vector3 (0, 0, 0), Quaternion.Euler (particleRotate));
 		ptc.gameObject.transform.parent = gameObject.transform;
 		ptc.transform.localPosition = new Vector3 (0, 0, 5f);
-		ptc.GetComponent<ParticleSystem> ().Pause ();
+		ptc.Pause ();
 
 	}
 
@@ -39,7 +39,7 @@ public class Enemy_Title : MonoBehaviour
 			soundMng.PlaySE (soundsList_title.zakoBreak,0.25f);
 			doneBreak = true;
 			try {
-				ptc.GetComponent<ParticleSystem> ().Play ();
+				ptc.Play ();
 			}catch{}
 			BreakEnemy ();
 		}

@@ -9,7 +9,7 @@ namespace GameObjectExtention
 		/// </summary>
 		public static GameObject Duplicate (this GameObject go)
 		{
-			GameObject copy = (GameObject)Object.Instantiate (go);
+			GameObject copy = Object.Instantiate (go);
 			Transform src = go.transform;
 			Transform dst = copy.transform;
 

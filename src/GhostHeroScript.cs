@@ -70,7 +70,7 @@ public class GhostHeroScript : HeroScript{
 		alpha.Play ();
 		gameObject.transform.DOScale (new Vector3 (1f, 0f, 1f), tweenDuration);
 
-		ParticleSystem X = Instantiate (ghostPtc, new Vector3 (0, 0, 0), Quaternion.Euler (new Vector3 (90, -0, 0))) as ParticleSystem;
+		ParticleSystem X = Instantiate (ghostPtc, new Vector3 (0, 0, 0), Quaternion.Euler (new Vector3 (90, -0, 0)));
 		X.transform.parent = transform;
 		X.transform.localPosition = new Vector3 (0, 0, 0);
 

@@ -345,7 +345,7 @@ public class GodSceneManager : SingletonMonoBehaviour<GodSceneManager> {
     public void FillGrowthWithBackGroundTime(float closeSeconds) {
         if(isStartHeroGrowth == true && isHeroFinishGrowth == false) {  // 育成真っ最中なら
             // 積んである育成ゲージを進める
-            uiMng_god.fillSprite.fillAmount += (1f / fillSeconds) *(float)closeSeconds;
+            uiMng_god.fillSprite.fillAmount += (1f / fillSeconds) *closeSeconds;
 
             // 育成進捗度を確認して終了なら終了処理
             CheckFinishHeroGrowth();
@@ -473,7 +473,7 @@ public class GodSceneManager : SingletonMonoBehaviour<GodSceneManager> {
     }
 
     void PlayGrowUpPTC() {
-        ParticleSystem growUpPtcClone = Instantiate(growUpPtc,Vector3.zero,Quaternion.identity) as ParticleSystem;
+        ParticleSystem growUpPtcClone = Instantiate(growUpPtc,Vector3.zero,Quaternion.identity);
         growUpPtcClone.transform.parent = heroParent.transform;
         growUpPtcClone.transform.localPosition = new Vector3(0f,0f,0f);
         growUpPtcClone.Play();  

@@ -285,7 +285,7 @@ public class HeroScript : MonoBehaviour {
 		gameObject.transform.DOScale (new Vector3 (1f, 0f, 1f), tweenDuration);
 
 		//死亡演出
-		ParticleSystem X =  Instantiate(thisGameDeadPtc,new Vector3(0,0,0),Quaternion.Euler(new Vector3(90,-0,0)))as ParticleSystem;
+		ParticleSystem X =  Instantiate(thisGameDeadPtc,new Vector3(0,0,0),Quaternion.Euler(new Vector3(90,-0,0)));
 		X.transform.parent = transform;
 		X.transform.localPosition = new Vector3 (0, 0, 0);
 
@@ -434,7 +434,7 @@ public class HeroScript : MonoBehaviour {
 	{
 		float mod = Random.Range (1.1f, 1.3f);
 		// For example, power 20 × 5 × 1.2 gives 120; the cast to int drops the fraction.
-		int currentDamage = (int)((float)currentPower * 5f * mod);
+		int currentDamage = (int)(currentPower * 5f * mod);
 		if (isLastBossTrueDeadAttack) {
 			// The extra 548 lets the final hit get past the 500 HP the ghosts leave behind.
 			currentDamage += 548;

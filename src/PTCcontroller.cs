@@ -32,7 +32,7 @@ public class PTCcontroller : MonoBehaviour {
 
 	public void PlayDamegePTCWithPos (Vector2 vec) {
 
-		ParticleSystem particle = Instantiate (damgePTCs [0], vec , Quaternion.identity) as ParticleSystem;
+		ParticleSystem particle = Instantiate (damgePTCs [0], vec , Quaternion.identity);
 		
 		
 		// Parents the particle under the current boss so it follows the boss.

@@ -356,7 +356,7 @@ public class ScrollManager : SingletonMonoBehaviour<ScrollManager>
 		currentHeroSpeed = beforePauseSpeed;
 
 		// Sideways movement stays off during a boss battle.
-		canHeroHrzMove = isBossBattle ? false : true;					
+		canHeroHrzMove = !isBossBattle;					
 		touchFunction = TouchFunction.HeroMove_TouchFunc;
 		isHeroPause = false;
 	}

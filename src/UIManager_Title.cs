@@ -30,7 +30,7 @@ public class UIManager_Title : MonoBehaviour {
 		currentHeroVer = titleMng.saveMng_Hero.LoadHeroVer ();
 
 
-		LevelStatusObject heroStatus = titleMng.levelMng.HeroPropetyObjWithLevel ((int)heroLevel, currentHeroVer);
+		LevelStatusObject heroStatus = titleMng.levelMng.HeroPropetyObjWithLevel (heroLevel, currentHeroVer);
 		powLbl.text = heroStatus.power.ToString();
 		hrzSpeedLbl.text = heroStatus.hrzSpeed.ToString();
 
