@@ -45,15 +45,15 @@ public class AppearLblScript : MonoBehaviour {
 	
 	//標準スケールに戻し、
 	void ScaleTween(){
-		TweenScale var = TweenScale.Begin(gameObject,_scaleDuration, new Vector3(_normalScale,_normalScale,1));
+		TweenScale ts = TweenScale.Begin(gameObject,_scaleDuration, new Vector3(_normalScale,_normalScale,1));
 		// Set replaces any earlier onFinished callbacks, so only the fade follows the shrink.
-		EventDelegate.Set(var.onFinished,AlphaTween);
+		EventDelegate.Set(ts.onFinished,AlphaTween);
 		}
 	
 	//フェードアウトして、自分を消す。	
 	void AlphaTween(){
-		TweenAlpha var = TweenAlpha.Begin(gameObject,_fadeOutDuration,0);
-		EventDelegate.Set(var.onFinished,Suicide);
+		TweenAlpha ta = TweenAlpha.Begin(gameObject,_fadeOutDuration,0);
+		EventDelegate.Set(ta.onFinished,Suicide);
 		}
 	void Suicide(){
 		Destroy(gameObject);

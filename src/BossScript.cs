@@ -72,10 +72,10 @@ public class BossScript : MonoBehaviour {
 	
 	void HpBarControll_Boss(){
 		Vector3 vec = new Vector3(transform.position.x, transform.position.y + hpBarOffset, transform.position.z);
-		Vector2 var = mainCam.WorldToViewportPoint(vec);
+		Vector2 viewportPos = mainCam.WorldToViewportPoint(vec);
 		// Projects through viewport space so the HP bar stays over the boss hpBarOffset world
 		// units above it.
-		myHpFillSprite.transform.position = uiCamera2d.ViewportToWorldPoint(var);
+		myHpFillSprite.transform.position = uiCamera2d.ViewportToWorldPoint(viewportPos);
 		}
 	
 	void OnTriggerEnter2D(Collider2D coll){

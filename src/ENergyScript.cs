@@ -44,17 +44,17 @@ public class ENergyScript : MonoBehaviour {
 		float duration = 0.2f;
 		isFade = true;
 		gameObject.transform.DOScale(new Vector3(2,2,1),duration);
-		TweenAlphaSprite var = gameObject.GetComponent<TweenAlphaSprite>();
-		var._FromAlpha = 1.0f;
-		var._ToAlpha = 0.0f;
-		var._Duration = duration;
-		var.Play();
+		TweenAlphaSprite ta = gameObject.GetComponent<TweenAlphaSprite>();
+		ta._FromAlpha = 1.0f;
+		ta._ToAlpha = 0.0f;
+		ta._Duration = duration;
+		ta.Play();
 		pickUpPtc = enemyUnitScript.speedItemPickPtc;
-		ParticleSystem hoge = Instantiate(pickUpPtc,new Vector3(0,0,0),Quaternion.identity);
+		ParticleSystem pickUpPtcClone = Instantiate(pickUpPtc,new Vector3(0,0,0),Quaternion.identity);
 		// Parented so the particle follows the item at its centre.
-		hoge.transform.parent = gameObject.transform;
-		hoge.transform.localPosition = new Vector3(0,0,0);
-		hoge.Play();
+		pickUpPtcClone.transform.parent = gameObject.transform;
+		pickUpPtcClone.transform.localPosition = new Vector3(0,0,0);
+		pickUpPtcClone.Play();
 		}
 	void FadeOut(float time){
 		isFade = true;

@@ -70,11 +70,11 @@ public class GhostHeroScript : HeroScript{
 		alpha.Play ();
 		gameObject.transform.DOScale (new Vector3 (1f, 0f, 1f), tweenDuration);
 
-		ParticleSystem X = Instantiate (ghostPtc, new Vector3 (0, 0, 0), Quaternion.Euler (new Vector3 (90, -0, 0)));
-		X.transform.parent = transform;
-		X.transform.localPosition = new Vector3 (0, 0, 0);
+		ParticleSystem deadPtc = Instantiate (ghostPtc, new Vector3 (0, 0, 0), Quaternion.Euler (new Vector3 (90, -0, 0)));
+		deadPtc.transform.parent = transform;
+		deadPtc.transform.localPosition = new Vector3 (0, 0, 0);
 
-		X.Play ();
+		deadPtc.Play ();
 		ptcController.PlayDamegePTCWithPos (attackEndPos);
 		DamageToLastBoss ();
 	}

@@ -285,14 +285,14 @@ public class HeroScript : MonoBehaviour {
 		gameObject.transform.DOScale (new Vector3 (1f, 0f, 1f), tweenDuration);
 
 		//死亡演出
-		ParticleSystem X =  Instantiate(thisGameDeadPtc,new Vector3(0,0,0),Quaternion.Euler(new Vector3(90,-0,0)));
-		X.transform.parent = transform;
-		X.transform.localPosition = new Vector3 (0, 0, 0);
+		ParticleSystem deadPtc =  Instantiate(thisGameDeadPtc,new Vector3(0,0,0),Quaternion.Euler(new Vector3(90,-0,0)));
+		deadPtc.transform.parent = transform;
+		deadPtc.transform.localPosition = new Vector3 (0, 0, 0);
 
-		X.Play ();
+		deadPtc.Play ();
 		// The boss laugh starts at 60% of the particle's duration rather than when the particle
 		// ends.
-		StartCoroutine (HeroDeadEffectFinish (X.duration*0.6f));
+		StartCoroutine (HeroDeadEffectFinish (deadPtc.duration*0.6f));
 
 	}
 	//ボスが笑い終わったら見えなくする

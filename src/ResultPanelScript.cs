@@ -117,8 +117,8 @@ public class ResultPanelScript : MonoBehaviour {
 		if(!donePictureUp)
 		{
 			donePictureUp = true;
-			TweenPosition ta = TweenPosition.Begin (picture_Normal.gameObject, 0.5f, pictureEndPos);
-			EventDelegate.Add (ta.onFinished, ValueFrameFadeIn);
+			TweenPosition tp = TweenPosition.Begin (picture_Normal.gameObject, 0.5f, pictureEndPos);
+			EventDelegate.Add (tp.onFinished, ValueFrameFadeIn);
 		}
 	}
 
