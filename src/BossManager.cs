@@ -22,7 +22,7 @@ public class BossManager : MonoBehaviour
   public List<BossPropertyClass> bossPropetyList = new List<BossPropertyClass>();
 
   /// <summary>
-  /// Hidden because it is not read in the shown code; the camera comes from ScrollManager.
+  /// Hidden because nothing reads it; the camera comes from ScrollManager.
   /// </summary>
   [HideInInspector]
   public Camera uiCamera2d;

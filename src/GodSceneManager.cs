@@ -147,7 +147,7 @@ public class GodSceneManager : SingletonMonoBehaviour<GodSceneManager> {
         // GamesceneからGodseneへ再起動して飛んできた時
         if(SingletonMonoBehaviour<SuperManager>.Instance.isRebootGrowing == true) {
             superMng.isRebootGrowing = false;
-            float rebootValue = PlayerPrefs.GetFloat("HeroFillSpriteValue", 0f);
+            float rebootValue = PlayerPrefs.GetFloat(SaveManager_Hero.Key_HeroFillSpriteValue, 0f);
             // A saved value of zero leaves the fill as it is in the scene.
             if(rebootValue != 0f) {
                 uiMng_god.fillSprite.fillAmount = rebootValue;
@@ -519,7 +519,7 @@ public class GodSceneManager : SingletonMonoBehaviour<GodSceneManager> {
 
             // Generationのみ＋１しているので処理完了後に判定用フラグを下げる
             PlayerPrefs.SetInt(prefKey_DoneSaveGeneVer , 0);
-            PlayerPrefs.SetFloat("HeroFillSpriteValue", 0f);
+            PlayerPrefs.SetFloat(SaveManager_Hero.Key_HeroFillSpriteValue, 0f);
             Debug.Log("Save Hero Generation!");
             superMng.SaveGameTimes();
 
@@ -576,7 +576,7 @@ public class GodSceneManager : SingletonMonoBehaviour<GodSceneManager> {
         currentTalkObjList.Clear();
         talkNum = 0;
         currentTalkObjList = talkMng.GetTalkObjList(superMng.currentTalkSituation);
-        PlayerPrefs.SetFloat("HeroFillSpriteValue", 0f);
+        PlayerPrefs.SetFloat(SaveManager_Hero.Key_HeroFillSpriteValue, 0f);
 
         Debug.Log("Reset Hero Growth!");
     }

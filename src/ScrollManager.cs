@@ -185,8 +185,8 @@ public class ScrollManager : SingletonMonoBehaviour<ScrollManager>
 
 		superMng.HideAdfuriBunner ();
 
-		if (PlayerPrefs.GetInt ("DoneSaveGeneVer") == 1) {
-			PlayerPrefs.SetInt ("DoneSaveGeneVer", 0);
+		if (PlayerPrefs.GetInt (GodSceneManager.prefKey_DoneSaveGeneVer) == 1) {
+			PlayerPrefs.SetInt (GodSceneManager.prefKey_DoneSaveGeneVer, 0);
 		}
 
 		// In debug short-distance mode every boss triggers after 1120 units of fall.

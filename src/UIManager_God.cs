@@ -193,7 +193,7 @@ public class UIManager_God : MonoBehaviour {
 		string shareMsg = deadGeneration + "人目の勇者が死んじゃった！ 落下勇者";
 
 		// After a clear, the message names the saved generation instead.
-		if (PlayerPrefs.GetInt("FallingHeroClear") == 1) {
+		if (PlayerPrefs.GetInt(SaveManager_Hero.PrefKey_FallingHeroClear) == 1) {
 			shareMsg = (deadGeneration + 1) + "人目の勇者により世界は救われた！ 落下勇者";
 		}
 
